@@ -1,0 +1,114 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using System.IO;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+using LitJson;
+
+namespace ALSAFEN
+{
+    /// <summary>
+    /// Downloads the word JSON at startup, caches it on the device and loads scene 1 once the
+    /// request finishes.
+    /// </summary>
+    public class ServerRequest : MonoBehaviour
+    {
+        //Singleton
+        public static ServerRequest Instance { get; private set; }
+
+        private string content_Find;
+        string serverContent;
+        public JsonData DataFromJsonFile;
+
+        public delegate void DataRecived();
+        public static event DataRecived OnDataRecived;
+
+        public delegate void DataReciveFailed();
+        public static event DataReciveFailed OnDataFailedToRecive;
+
+        private bool _isDataRecived; 
+        public bool HasServerData
+        {
+            get { return _isDataRecived; }
+        }
+
+        /// <summary>
+        /// The request starts in Awake, before the events are hooked up in Start.
+        /// </summary>
+        void Awake()
+        {
+            if (Instance == null)
+            {
+                Instance = this;
+            }
+            RequestServerData();
+        }
+
+        void Start()
+        {
+            // Handlers are added every time Start runs, and the static events keep them after this
+            // object is gone.
+            OnDataRecived += Server_OnDataRecived;
+            OnDataFailedToRecive += Server_OnDataFailedToRecive;
+        }
+
+        /// <summary>
+        /// Both outcomes load scene 1; the flag checks keep a late or stale event from loading it
+        /// again.
+        /// </summary>
+        void Server_OnDataFailedToRecive()
+        {
+            if (!HasServerData)
+                SceneManager.LoadScene(1);
+        }
+
+        void Server_OnDataRecived()
+        {
+            if (HasServerData)
+                SceneManager.LoadScene(1);
+        }
+
+        void RequestServerData()
+        {
+            StartCoroutine(GetText("SpanishWords"));
+        }
+
+        IEnumerator GetText(string file_name)
+        {
+            string url = "http://wordsdata.example/" + file_name + ".json";
+            using (UnityWebRequest www = UnityWebRequest.Get(url))
+            {
+                // Send and the isNetworkError/isHttpError checks are the older UnityWebRequest
+                // API.
+                yield return www.Send();
+                if (www.isNetworkError || www.isHttpError)
+                {
+                    Debug.Log(www.error);
+                    _isDataRecived = false;
+                    // The failure handler is called directly, not through the event.
+                    Server_OnDataFailedToRecive();
+                }
+                else
+                {
+                    // The file is written to persistent storage and its path saved so other code
+                    // can read the cache later.
+                    string filePath = string.Format("{0}/{1}.json", Application.persistentDataPath, file_name);
+                    PlayerPrefs.SetString("JsonFilePath", filePath);
+                    Debug.Log("sent link Request To WWW *** rowan!" + filePath);
+                    File.WriteAllText(filePath, www.downloadHandler.text);
+                    // The text is read back from the file just written, so the parsed data equals
+                    // the cached copy.
+                    serverContent = File.ReadAllText(filePath);
+                    DataFromJsonFile = JsonMapper.ToObject(serverContent);
+                    PlayerPrefs.SetInt("JsonDataLoaded", 1);
+                    PlayerPrefs.Save();
+                    _isDataRecived = true;
+                    // Invoking with no subscribers throws; this relies on Start having subscribed
+                    // before the download ends.
+                    OnDataRecived();
+                }
+            }
+        }
+    }
+}
