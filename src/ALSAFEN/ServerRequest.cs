@@ -20,6 +20,10 @@ namespace ALSAFEN
         private string content_Find;
         string serverContent;
         public JsonData DataFromJsonFile;
+        /// <summary>
+        /// The word server's address; GetText asks it for the named file.
+        /// </summary>
+        public string serverAddress = "http://wordsdata.example/";
 
         public delegate void DataRecived();
         public static event DataRecived OnDataRecived;
@@ -76,7 +80,7 @@ namespace ALSAFEN
 
         IEnumerator GetText(string file_name)
         {
-            string url = "http://wordsdata.example/" + file_name + ".json";
+            string url = serverAddress + file_name + ".json";
             using (UnityWebRequest www = UnityWebRequest.Get(url))
             {
                 // Send and the isNetworkError/isHttpError checks are the older UnityWebRequest
