@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("ALSAFEN")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+349bc98c42d06aa46482a23160b0e4743bf0bb33")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+32b1f12e8c3f6a57e214467e4110a7c431cb1264")]
 [assembly: System.Reflection.AssemblyProductAttribute("ALSAFEN")]
 [assembly: System.Reflection.AssemblyTitleAttribute("ALSAFEN")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
