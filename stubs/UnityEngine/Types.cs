@@ -150,9 +150,9 @@ namespace UnityEngine
 
         private class BytesAsNumbers : JsonConverter<byte[]>
         {
-            public override bool CanRead => false;
             public override void WriteJson(JsonWriter writer, byte[] value, JsonSerializer serializer) => serializer.Serialize(writer, value.Select(b => (int)b));
-            public override byte[] ReadJson(JsonReader reader, Type type, byte[] existing, bool hasExisting, JsonSerializer serializer) => throw new NotSupportedException();
+            public override byte[] ReadJson(JsonReader reader, Type type, byte[] existing, bool hasExisting, JsonSerializer serializer) =>
+                serializer.Deserialize<int[]>(reader)?.Select(b => (byte)b).ToArray();
         }
 
         private static JsonSerializerSettings Settings(bool pretty) => new JsonSerializerSettings
