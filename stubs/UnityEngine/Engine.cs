@@ -128,7 +128,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -143,8 +143,6 @@ namespace UnityEngine
             parentTransform = newParent;
             newParent?.children.Add(this);
         }
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     public class Behaviour : Component
@@ -217,7 +215,7 @@ namespace UnityEngine
 
         internal static void RequestLoad(int buildIndex) => sceneToLoad = buildIndex;
 
-        public static bool Pending => sceneToLoad != null || invokes.Count > 0 || coroutines.Count > 0
+        private static bool Pending => sceneToLoad != null || invokes.Count > 0 || coroutines.Count > 0
             || Behaviours().Any(b => b.awoken && !b.started);
 
         /// <summary>Runs frames until nothing waits (at least one frame), or until the limit.</summary>
