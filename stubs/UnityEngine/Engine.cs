@@ -242,12 +242,18 @@ namespace UnityEngine
         public static void Quit()
         {
             PlayerPrefs.Save();
+            DestroyScene();
+            sceneToLoad = null;
+            PlayerPrefs.Forget();
+        }
+
+        /// <summary>Destroys every object, and with them their invokes and coroutines.</summary>
+        private static void DestroyScene()
+        {
             foreach (GameObject root in Roots)
                 Destroy(root);
             invokes.Clear();
             coroutines.Clear();
-            sceneToLoad = null;
-            PlayerPrefs.Forget();
         }
 
         private static List<MonoBehaviour> Behaviours() =>
@@ -315,10 +321,7 @@ namespace UnityEngine
         private static void LoadNow(int index)
         {
             sceneToLoad = null;
-            foreach (GameObject root in Roots)
-                Destroy(root);
-            invokes.RemoveAll(i => i.owner.Dead);
-            coroutines.RemoveAll(c => c.owner.Dead);
+            DestroyScene();
             int first = all.Count;
             loading = true;
             try
