@@ -204,6 +204,22 @@ namespace Tests
             Click("Hint");
             Assert.Equal("E_P____", Slots);
             Assert.Equal(0, Manager.totalCoins);
+
+            PlayerPrefs.SetInt("coins", 60);
+            Restart();
+            Click("Play 1", "COLORS", "Level 1");
+            foreach (string slots in new[] { "D_____", "D_R___", "D_R_M_" })
+            {
+                Click("Hint");
+                Assert.Equal(slots, Slots);
+            }
+            Restart();
+            Click("Play 1", "COLORS", "Level 1");
+            Assert.Equal("D_R_M_", Slots);
+            Trace("DO");
+            Assert.Equal("DOR_M_", Slots);
+            Click("Hint", "Hint");
+            Assert.Equal("DOREMI", Slots);
         }
 
         [Fact]
@@ -217,6 +233,11 @@ namespace Tests
             Trace("PERRO");
             Click("Undo");
             Assert.Equal("_______", Slots);
+            Click("Hint");
+            Trace("EL");
+            Assert.Equal("EL_____", Slots);
+            Click("Undo");
+            Assert.Equal("E______", Slots);
             Assert.DoesNotContain(Player.Tiles(), t => t.IsSelected);
             Trace("EL");
             Assert.False(Manager.EndGame);

@@ -698,12 +698,12 @@ namespace ALSAFEN {
             int resultLength = result.Length;
             int miniLettersLength = miniLetters.Length;
             for (int i = 0; i < miniLettersLength; i++) {
-                // The first slot whose letter equals the word's first letter and that is neither a
-                // hint nor visible is taken as the word's start. The next result.Length slots are
+                // The first slot whose letter equals the word's first letter and that is a hint or
+                // not yet visible is taken as the word's start. The next result.Length slots are
                 // then revealed without checking their letters, so the result must be exactly a
                 // run of slots in the phrase. An empty result throws here.
                 if (miniLetters[i].Alphabet == result[0]) {//some letters are just decorations and do not have alphabet
-                    if (!miniLetters[i].IsHint && !miniLetters[i].gameObject.activeInHierarchy) {
+                    if (miniLetters[i].IsHint || !miniLetters[i].gameObject.activeInHierarchy) {
                         for (int k = i; k < i + resultLength; k++) {
                             miniLetters[k].gameObject.SetActive(true);
                             miniLetters[k].PlayResultAnimation(delayTime);
@@ -787,6 +787,7 @@ namespace ALSAFEN {
             if (thisWord.hintList[0] == 0) {
                 thisWord.hintList[0] = 1;
                 miniLetters[0].gameObject.SetActive(true);
+                miniLetters[0].IsHint = true;
                 miniLetters[0].PlayHintAnimation();
                 hintDataJson = JsonHelper.ToJson<WordInDictionary>(dictionary.ToArray());
                 PlayerPrefs.SetString("DictionaryJson", hintDataJson);
@@ -804,14 +805,15 @@ namespace ALSAFEN {
                             if (thisWord.hintList[hintIndex] == 0 && !(miniLetters[hintIndex].gameObject.activeInHierarchy)) {
                                 thisWord.hintList[hintIndex] = 1;
                                 miniLetters[hintIndex].gameObject.SetActive(true);
+                                miniLetters[hintIndex].IsHint = true;
                                 miniLetters[hintIndex].PlayHintAnimation();
                                 hintDataJson = JsonHelper.ToJson<WordInDictionary>(dictionary.ToArray());
                                 PlayerPrefs.SetString("DictionaryJson", hintDataJson);
                                 return;
                             }
                         }
-                        // The next paragraph's slot is taken as j plus this paragraph's length.
-                        hintIndex = j + contentParagraphs[i].Length;
+                        // The next paragraph's slot is j plus the lengths of all paragraphs so far.
+                        hintIndex += contentParagraphs[i].Length;
                     }
 
                     j++;
