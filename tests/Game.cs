@@ -95,8 +95,8 @@ namespace Tests
             return text;
         }
 
-        /// <summary>A word server on loopback that answers once, after the delay, from stubs/wordsdata.</summary>
-        public static string Server(int delayMilliseconds)
+        /// <summary>A word server on loopback that answers once, after the delay, from stubs/wordsdata or with the body given.</summary>
+        public static string Server(int delayMilliseconds, string answer = null)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -109,8 +109,8 @@ namespace Tests
                 await Task.Delay(delayMilliseconds);
                 string path = Encoding.ASCII.GetString(request, 0, read).Split(' ')[1];
                 string file = Path.Combine(Path.GetDirectoryName(WordsFile), path.TrimStart('/'));
-                byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : Array.Empty<byte>();
-                string status = File.Exists(file) ? "200 OK" : "404 Not Found";
+                byte[] body = answer != null ? Encoding.UTF8.GetBytes(answer) : File.Exists(file) ? File.ReadAllBytes(file) : Array.Empty<byte>();
+                string status = answer != null || File.Exists(file) ? "200 OK" : "404 Not Found";
                 await stream.WriteAsync(Encoding.ASCII.GetBytes($"HTTP/1.1 {status}\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n").Concat(body).ToArray());
                 listener.Stop();
             });

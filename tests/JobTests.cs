@@ -4,6 +4,7 @@ using ALSAFEN;
 using Example;
 using GameToolkit.Localization;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using static Tests.Game;
 
@@ -22,6 +23,14 @@ namespace Tests
             Assert.Equal(File.ReadAllText(WordsFile), File.ReadAllText(cached));
             Assert.Equal(cached, PlayerPrefs.GetString("JsonFilePath"));
             Assert.NotNull(Manager);
+            Assert.Equal(7, SetUpSameCategoryWords.Instance.Levels.Count);
+
+            // A body that is not JSON is a failure: the game opens at once on the cached words.
+            Fresh(Server(0, "<html></html>"));
+            SceneManager.LoadScene(0);
+            Engine.Run(1f);
+            Assert.True(Manager != null);
+            Assert.Equal(File.ReadAllText(WordsFile), File.ReadAllText(Path.Combine(Application.persistentDataPath, "SpanishWords.json")));
             Assert.Equal(7, SetUpSameCategoryWords.Instance.Levels.Count);
         }
 
@@ -105,6 +114,13 @@ namespace Tests
             Assert.Equal("Spanish flag", Manager.LocalizationBtn.GetComponent<UnityEngine.UI.Image>().sprite.name);
             Assert.Contains("Spanish check=check", Screen);
             Assert.Equal("ANIMAUX", Manager.packagesArray[0].packageLevels[0].name);
+
+            // Each language shows the progress saved under its own label.
+            SaveLevels("ANIMALES", (1, 4), (1, 0), (1, 0), (0, 0), (0, 0));
+            Click("English", "Back", "Play 1");
+            Assert.Contains("ANIMALS score=0/15", Screen);
+            Click("Back", "Language", "Spanish", "Back", "Play 1");
+            Assert.Contains("ANIMALS score=3/15", Screen);
         }
 
         [Fact]
@@ -152,6 +168,7 @@ namespace Tests
         {
             Start();
             SaveLevels("ANIMALES", (1, 0), (1, 0), (1, 0), (0, 0), (0, 0));
+            SaveLevels("MUSICA", (1, 0), (1, 0), (1, 0), (1, 0), (1, 0));
             Click("Play 1", "ANIMALS", "Level 3");
 
             Output();
@@ -162,7 +179,13 @@ namespace Tests
             Assert.Equal(5, Player.Tiles().Count(t => t.IsSelected));
             Trace("LE");
             Trace("EL");
-            Assert.Contains("Moves=2", Screen);
+            Assert.Contains("Quality=¡ESTUPENDO! | Moves=3", Screen);
+
+            Click("Levels", "Back", "COLORS", "Level 5");
+            Trace("LIRA");
+            Assert.Equal("__LIRA", Slots);
+            Trace("LA");
+            Assert.Contains("Quality=¡Perfecto! | Moves=2", Screen);
         }
 
         [Fact]

@@ -575,8 +575,8 @@ namespace ALSAFEN
 
         public void CheckResults(string drawingString)
         {
-            // Only drawings of 3 or more letters count as a move. Shorter strokes are free but can
-            // still match a word below.
+            // Only drawings of 3 or more letters count as a move. Shorter strokes are free unless
+            // they match a word below, which counts as a move like every found word.
             if (drawingString.Length >= 3)
             {
                 moveNumber++;
@@ -593,6 +593,10 @@ namespace ALSAFEN
                     {
                         OnShowResults(drawingString);
                         resultNumber++;
+                        if (drawingString.Length < 3)
+                        {
+                            moveNumber++;
+                        }
                         correctGuessed = true;
                     }
                     break;
@@ -951,9 +955,9 @@ namespace ALSAFEN
         public void HintBtn_Onclick() //buy a word
         {
 
-            // A hint is allowed with any positive balance. It costs rewardedCoins, and it is
-            // charged only when an OnHint listener exists.
-            if (totalCoins > 0)
+            // A hint is allowed while the balance covers its cost. It costs rewardedCoins, and it
+            // is charged only when an OnHint listener exists.
+            if (totalCoins >= rewardedCoins)
             {
                 if (EndGame == false)
                 {

@@ -559,10 +559,11 @@ namespace ALSAFEN {
 
                     if (i + 1 < miniLetterBlockLength) {
                         // The first letter and any letter just before a space close a word, so
-                        // they get the outer sprite. The letter inside is nudged 0.013 down at the
-                        // very start and up at a word end.
+                        // they get the outer sprite, flipped only at the very start. The letter
+                        // inside is nudged 0.013 down at the very start and up at a word end.
                         if (i == 0 || currentContent[i + 1] == ' ') {
                             emptyLetterBlockList[countHorizontalAxisDistance].sprite = outside;
+                            emptyLetterBlockList[countHorizontalAxisDistance].flipY = i == 0;
                             if (i == 0)
                                 letterSprites[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, -0.013f, 0);
                             else
@@ -698,11 +699,10 @@ namespace ALSAFEN {
             int resultLength = result.Length;
             int miniLettersLength = miniLetters.Length;
             for (int i = 0; i < miniLettersLength; i++) {
-                // The first slot whose letter equals the word's first letter and that is a hint or
-                // not yet visible is taken as the word's start. The next result.Length slots are
-                // then revealed without checking their letters, so the result must be exactly a
-                // run of slots in the phrase. An empty result throws here.
-                if (miniLetters[i].Alphabet == result[0]) {//some letters are just decorations and do not have alphabet
+                // The first slot where a word of the phrase equal to the result begins, and that is
+                // a hint or not yet visible, is taken as the word's start. The next result.Length
+                // slots are then revealed. An empty result throws here.
+                if (miniLetters[i].Alphabet == result[0] && contentParagraphs.Where((word, p) => word == result && contentParagraphs.Take(p).Sum(w => w.Length) == i).Any()) {//some letters are just decorations and do not have alphabet
                     if (miniLetters[i].IsHint || !miniLetters[i].gameObject.activeInHierarchy) {
                         for (int k = i; k < i + resultLength; k++) {
                             miniLetters[k].gameObject.SetActive(true);

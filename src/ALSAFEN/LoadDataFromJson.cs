@@ -73,6 +73,9 @@ namespace ALSAFEN
             // Lists are rebuilt on every enable, so the level content stays in step with the
             // current language.
             ReadJsonData();
+            // Runs before LoadData, so the saved progress is read under the current language's
+            // levelsLabel.
+            SetLanguageForLevelVariables();
 
             // A package unlocks either through the inspector flag or a nonzero PlayerPrefs value
             // under packageLabel.
@@ -99,10 +102,6 @@ namespace ALSAFEN
                 lockIcon.SetActive(false);
                 LoadData();
             }
-
-            // Runs after LoadData, so the saved progress is read under the levelsLabel set by the
-            // previous enable or the inspector.
-            SetLanguageForLevelVariables();
         }
 
         public void ReadJsonData()

@@ -145,11 +145,13 @@ namespace ALSAFEN
         }
 
         /// <summary>
-        /// Saved progress is read before the labels are set, so it uses the label from the previous
-        /// enable or the inspector.
+        /// The labels are set before saved progress is read, so it uses the current language's
+        /// label.
         /// </summary>
         void OnEnable()
         {
+            SetLanguageForLevelVariables();
+
             if (!packageIsUnlocked)
             {
                 if (PlayerPrefs.GetInt(packageLabel, 0) == 0)
@@ -173,8 +175,6 @@ namespace ALSAFEN
                 lockIcon.SetActive(false);
                 LoadData();
             }
-
-            SetLanguageForLevelVariables();
         }
 
         /// <summary>

@@ -51,10 +51,16 @@ namespace ALSAFEN
 
         void Start()
         {
-            // Handlers are added every time Start runs, and the static events keep them after this
-            // object is gone.
+            // Handlers are added every time Start runs and removed in OnDestroy, so the static
+            // events keep none of an object that is gone.
             OnDataRecived += Server_OnDataRecived;
             OnDataFailedToRecive += Server_OnDataFailedToRecive;
+        }
+
+        void OnDestroy()
+        {
+            OnDataRecived -= Server_OnDataRecived;
+            OnDataFailedToRecive -= Server_OnDataFailedToRecive;
         }
 
         /// <summary>
@@ -100,11 +106,20 @@ namespace ALSAFEN
                     string filePath = string.Format("{0}/{1}.json", Application.persistentDataPath, file_name);
                     PlayerPrefs.SetString("JsonFilePath", filePath);
                     Debug.Log("sent link Request To WWW *** rowan!" + filePath);
-                    File.WriteAllText(filePath, www.downloadHandler.text);
-                    // The text is read back from the file just written, so the parsed data equals
-                    // the cached copy.
-                    serverContent = File.ReadAllText(filePath);
-                    DataFromJsonFile = JsonMapper.ToObject(serverContent);
+                    // The text is parsed before it is cached, so a body that is not JSON fails
+                    // like a network error and leaves the earlier cached copy as it was.
+                    serverContent = www.downloadHandler.text;
+                    try
+                    {
+                        DataFromJsonFile = JsonMapper.ToObject(serverContent);
+                    }
+                    catch (JsonException e)
+                    {
+                        Debug.Log(e.Message);
+                        Server_OnDataFailedToRecive();
+                        yield break;
+                    }
+                    File.WriteAllText(filePath, serverContent);
                     PlayerPrefs.SetInt("JsonDataLoaded", 1);
                     PlayerPrefs.Save();
                     _isDataRecived = true;

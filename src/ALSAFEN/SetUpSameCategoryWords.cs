@@ -99,6 +99,11 @@ namespace ALSAFEN
             // is missing, LoadJsonAsExternalResource returns null.
             loadSaveData = LoadJsonFromFile(Application.persistentDataPath + "/SpanishWords.json");
             Debug.Log("loadSaveData  ***** dev:" + loadSaveData);
+            // With no file there are no words to set up, and nothing is handed to the parser.
+            if (loadSaveData == null)
+            {
+                return;
+            }
             // The file is expected to be an object whose keys are levels, each holding an array of
             // objects with a "SpanishWord" field.
             DataFromJsonFile = JsonMapper.ToObject(loadSaveData);            
@@ -120,7 +125,7 @@ namespace ALSAFEN
                 return null;
             }
 
-            StreamReader sReader = new StreamReader(path);
+            using StreamReader sReader = new StreamReader(path);
             string response = string.Empty;
             // ReadLine strips line breaks, so the lines are joined with nothing between them. JSON
             // survives this as long as no string value spans lines.

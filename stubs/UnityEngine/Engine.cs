@@ -389,6 +389,8 @@ namespace UnityEngine
             gameObject.transform.SetParent(null);
             foreach (GameObject o in Subtree(gameObject))
             {
+                foreach (MonoBehaviour behaviour in o.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList())
+                    Send(behaviour, "OnDestroy");
                 o.destroyed = true;
                 all.Remove(o);
             }
