@@ -11,7 +11,7 @@ namespace ALSAFEN {
     /// stay filled for the life of this component.
     /// </summary>
     public class LevelGenerator : MonoBehaviour {
-        [SerializeField()]
+        [SerializeField]
         private LetterGroups[] letterGroups;
         private string currentContent;
         private string[] contentParagraphs;
@@ -84,10 +84,6 @@ namespace ALSAFEN {
         private WordInDictionary thisWord;
         private List<UndoAction> undoActions;
         private List<LevelContent_Json> levelContentsNew;
-
-        public LevelGenerator() {
-
-        }
 
         /// <summary>
         /// Must run before InitLevel. Each group's three arrays have as many entries as the group
@@ -430,12 +426,12 @@ namespace ALSAFEN {
         /// distances, and a letter tile that moves onto it. For coordinates (2, 1) with distances
         /// 0.5 and 0.6 the block sits at (1.0, 0.6).
         /// </summary>
-        private void GenerateMainSection(int index, CURRENTGROUP group, int index2, ref float offsetDistanceOnAxis_X) {
+        private void GenerateMainSection(int index, CURRENTGROUP group, int letterIndex, ref float offsetDistanceOnAxis_X) {
             GameObject emptyBlockLetter = Instantiate(letterGroups[index].wordsNumberInLevel.emptyBlockLetterPrefab, letterGroups[index].mainSectionTransform);
             emptyBlockLetter.transform.localPosition =
                 new Vector3(
-                            letterGroups[index].wordsNumberInLevel.orderOfLetters[index2].coordinate_X * letterGroups[index].wordsNumberInLevel.horizontalAxisDistance,
-                            letterGroups[index].wordsNumberInLevel.orderOfLetters[index2].coordinate_Y * letterGroups[index].wordsNumberInLevel.verticalAxisDistance,
+                            letterGroups[index].wordsNumberInLevel.orderOfLetters[letterIndex].coordinate_X * letterGroups[index].wordsNumberInLevel.horizontalAxisDistance,
+                            letterGroups[index].wordsNumberInLevel.orderOfLetters[letterIndex].coordinate_Y * letterGroups[index].wordsNumberInLevel.verticalAxisDistance,
                             0
                             );
 
@@ -450,43 +446,43 @@ namespace ALSAFEN {
 
             switch(group) {
                 case CURRENTGROUP.G_3:
-                    bigSizeLetter[index2] = letter;
+                    bigSizeLetter[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_4:
-                    normalSizeLetter[index2] = letter;
+                    normalSizeLetter[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_5:
-                    smallSizeLetter2[index2] = letter;
+                    smallSizeLetter2[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_6:
-                    smallSizeLetter3[index2] = letter;
+                    smallSizeLetter3[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_7:
-                    smallSizeLetter[index2] = letter;
+                    smallSizeLetter[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_8:
-                    smallSizeLetter4[index2] = letter;
+                    smallSizeLetter4[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_9:
-                    smallSizeLetter5[index2] = letter;
+                    smallSizeLetter5[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_10:
-                    smallSizeLetter6[index2] = letter;
+                    smallSizeLetter6[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_11:
-                    smallSizeLetter7[index2] = letter;
+                    smallSizeLetter7[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_12:
-                    smallSizeLetter8[index2] = letter;
+                    smallSizeLetter8[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_13:
-                    smallSizeLetter9[index2] = letter;
+                    smallSizeLetter9[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_14:
-                    smallSizeLetter10[index2] = letter;
+                    smallSizeLetter10[letterIndex] = letter;
                     break;
                 case CURRENTGROUP.G_15:
-                    smallSizeLetter11[index2] = letter;
+                    smallSizeLetter11[letterIndex] = letter;
                     break;
             }
 
@@ -517,23 +513,23 @@ namespace ALSAFEN {
 
         /// <summary>
         /// Makes one answer slot. Slots at either end of the row get the outer sprite, and the one
-        /// at value2 is flipped vertically. The slot's letter starts hidden.
+        /// at firstIndex is flipped vertically. The slot's letter starts hidden.
         /// </summary>
-        private void GenerateMiniSection(SpriteRenderer[] emptyLetterBlockList, MiniLetterScript[] letterList, int n, int value1, int value2, int index) {
-            if (n == value1 || n == value2) {
+        private void GenerateMiniSection(SpriteRenderer[] emptyLetterBlockList, MiniLetterScript[] letterList, int letterIndex, int lastIndex, int firstIndex, int index) {
+            if (letterIndex == lastIndex || letterIndex == firstIndex) {
                 SpriteRenderer emptyLetterBlock = Instantiate(letterGroups[index].wordsNumberInLevel.miniEmptyBlockPrefab, letterGroups[index].miniSectionTransform).GetComponent<SpriteRenderer>();
-                emptyLetterBlockList[n] = emptyLetterBlock;
-                emptyLetterBlockList[n].sprite = letterGroups[index].wordsNumberInLevel.miniOutsideSprite;
-                letterList[n] = emptyLetterBlock.GetComponentInChildren<MiniLetterScript>(true);
-                letterList[n].gameObject.SetActive(false);
-                if (n == value2)
-                    emptyLetterBlock.GetComponent<SpriteRenderer>().flipY = true;
+                emptyLetterBlockList[letterIndex] = emptyLetterBlock;
+                emptyLetterBlockList[letterIndex].sprite = letterGroups[index].wordsNumberInLevel.miniOutsideSprite;
+                letterList[letterIndex] = emptyLetterBlock.GetComponentInChildren<MiniLetterScript>(true);
+                letterList[letterIndex].gameObject.SetActive(false);
+                if (letterIndex == firstIndex)
+                    emptyLetterBlock.flipY = true;
             } else {
                 SpriteRenderer emptyLetterBlock = Instantiate(letterGroups[index].wordsNumberInLevel.miniEmptyBlockPrefab, letterGroups[index].miniSectionTransform).GetComponent<SpriteRenderer>();
-                emptyLetterBlockList[n] = emptyLetterBlock;
-                emptyLetterBlockList[n].sprite = letterGroups[index].wordsNumberInLevel.miniInsideSprite;
-                letterList[n] = emptyLetterBlock.GetComponentInChildren<MiniLetterScript>(true);
-                letterList[n].gameObject.SetActive(false);
+                emptyLetterBlockList[letterIndex] = emptyLetterBlock;
+                emptyLetterBlockList[letterIndex].sprite = letterGroups[index].wordsNumberInLevel.miniInsideSprite;
+                letterList[letterIndex] = emptyLetterBlock.GetComponentInChildren<MiniLetterScript>(true);
+                letterList[letterIndex].gameObject.SetActive(false);
             }
         }
 
@@ -542,7 +538,7 @@ namespace ALSAFEN {
         /// only a 0.15 gap and takes no slot. Slot indexes therefore count letters only, and the
         /// hint and result code depend on that.
         /// </summary>
-        private void ArrangeMiniSection(Letter[] lettersList, SpriteRenderer[] emptyLetterBlockList, MiniLetterScript[] letterSprites, Sprite outside, Sprite inside, float width, Transform parent) {
+        private void ArrangeMiniSection(Letter[] lettersList, SpriteRenderer[] emptyLetterBlockList, MiniLetterScript[] miniLetters, Sprite outside, Sprite inside, float width, Transform parent) {
             float nextPosition_X = 0;
             int countHorizontalAxisDistance = -1;
             int miniLetterBlockLength = currentContent.Length;
@@ -565,9 +561,9 @@ namespace ALSAFEN {
                             emptyLetterBlockList[countHorizontalAxisDistance].sprite = outside;
                             emptyLetterBlockList[countHorizontalAxisDistance].flipY = i == 0;
                             if (i == 0)
-                                letterSprites[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, -0.013f, 0);
+                                miniLetters[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, -0.013f, 0);
                             else
-                                letterSprites[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, 0.013f, 0);
+                                miniLetters[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, 0.013f, 0);
                         } else {
                             // A letter right after a space starts a word. It uses the flipped
                             // outer sprite, while letters in the middle of a word use the inner
@@ -576,7 +572,7 @@ namespace ALSAFEN {
                             if (currentContent[i - 1] == ' ') {
                                 emptyLetterBlockList[countHorizontalAxisDistance].sprite = outside;
                                 emptyLetterBlockList[countHorizontalAxisDistance].flipY = true;
-                                letterSprites[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, -0.013f, 0);
+                                miniLetters[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, -0.013f, 0);
                             } else {
                                 emptyLetterBlockList[countHorizontalAxisDistance].sprite = inside;
                                 emptyLetterBlockList[countHorizontalAxisDistance].flipY = false;
@@ -585,7 +581,7 @@ namespace ALSAFEN {
                     } else {
                         // The last character of the phrase keeps whatever sprite and flip it
                         // already had, and only its letter offset is set.
-                        letterSprites[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, 0.013f, 0);
+                        miniLetters[countHorizontalAxisDistance].transform.localPosition = new Vector3(0, 0.013f, 0);
                     }
 
                     // With no word entry the slots keep their old sprites and Alphabet values.
@@ -595,8 +591,8 @@ namespace ALSAFEN {
                             // Letter.Alphabet is a string, so the character is turned into a
                             // one-character string before comparing.
                             if (lettersList[j].Alphabet == currentContent[i] + string.Empty) {
-                                letterSprites[countHorizontalAxisDistance].SetLetterSprite(lettersList[j].sprite);
-                                letterSprites[countHorizontalAxisDistance].Alphabet = currentContent[i];
+                                miniLetters[countHorizontalAxisDistance].SetLetterSprite(lettersList[j].sprite);
+                                miniLetters[countHorizontalAxisDistance].Alphabet = currentContent[i];
                                 break;
                             }
                         }
@@ -693,8 +689,6 @@ namespace ALSAFEN {
             undoAction.miniLetters = new List<MiniLetterScript>();
             undoAction.letters = new List<LetterScript>();
 
-            int j = 0;
-
             float delayTime = 0;
             int resultLength = result.Length;
             int miniLettersLength = miniLetters.Length;
@@ -716,7 +710,7 @@ namespace ALSAFEN {
             }
 
 
-            for (int i = 0; i < resultLength; i++, j++) {
+            for (int i = 0; i < resultLength; i++) {
                 int lettersLength = letters.Length;
                 for (int k = lettersLength - 1; k >= 0; k--) {
                     if (letters[k].Alphabet == result[i] + string.Empty) { //some letters are just decorations and do not have alphabet
