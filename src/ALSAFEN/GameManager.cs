@@ -144,10 +144,6 @@ namespace ALSAFEN
                 PlayerPrefs.Save();
 
             }
-            else
-            {
-              
-            }
         }
 
         private void Start()

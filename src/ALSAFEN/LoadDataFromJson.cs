@@ -165,7 +165,6 @@ namespace ALSAFEN
                         wordsData.Add(new WordsInfo(
                         SetUpSameCategoryWords.Instance.DataFromJsonFile[i][e]["SpanishWord"].ToString(),
                         (int)SetUpSameCategoryWords.Instance.DataFromJsonFile[i][e]["SpanishWord_Length"]));
-                        string _LevelWords = SetUpSameCategoryWords.Instance.DataFromJsonFile[i][e]["SpanishWord"].ToString();
                     }
                 }
             }
@@ -309,7 +308,7 @@ namespace ALSAFEN
         {
             // Names are matched exactly and case-sensitively; an unmatched name keeps the
             // inspector labels.
-            if (transform.gameObject.transform.name == "ANIMALS")
+            if (transform.name == "ANIMALS")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -322,7 +321,7 @@ namespace ALSAFEN
                     InGameLabel = "ANIMALES";
                 }
             }
-            if (transform.gameObject.transform.name == "FRUITS AND VEGETABLES")
+            if (transform.name == "FRUITS AND VEGETABLES")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -335,7 +334,7 @@ namespace ALSAFEN
                     InGameLabel = "FRUTAS Y VERDURAS";
                 }
             }
-            if (transform.gameObject.transform.name == "BODY")
+            if (transform.name == "BODY")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -348,7 +347,7 @@ namespace ALSAFEN
                     InGameLabel = "CUERPO HUMANO";
                 }
             }
-            if (transform.gameObject.transform.name == "FACE")
+            if (transform.name == "FACE")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -362,7 +361,7 @@ namespace ALSAFEN
                 }
             }
 
-            if (transform.gameObject.transform.name == "ORGANS")
+            if (transform.name == "ORGANS")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -375,7 +374,7 @@ namespace ALSAFEN
                     InGameLabel = "DEPORTES";
                 }
             }
-            if (transform.gameObject.transform.name == "COLORS")
+            if (transform.name == "COLORS")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -388,7 +387,7 @@ namespace ALSAFEN
                     InGameLabel = "MUSICA";
                 }
             }
-            if (transform.gameObject.transform.name == "KITCHEN")
+            if (transform.name == "KITCHEN")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -401,7 +400,7 @@ namespace ALSAFEN
                     InGameLabel = "LITERATURA";
                 }
             }
-            if (transform.gameObject.transform.name == "Water")
+            if (transform.name == "Water")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {

@@ -37,7 +37,7 @@ namespace ALSAFEN
         /// </summary>
         private void SetLanguageForLevelVariables()
         {
-            if (transform.gameObject.transform.name == "Animals")
+            if (transform.name == "Animals")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -50,7 +50,7 @@ namespace ALSAFEN
                     InGameLabel = "Animaux";
                 }
             }
-            if (transform.gameObject.transform.name == "Music")
+            if (transform.name == "Music")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -63,7 +63,7 @@ namespace ALSAFEN
                     InGameLabel = "La musique";
                 }
             }
-            if (transform.gameObject.transform.name == "Red '__'")
+            if (transform.name == "Red '__'")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -76,7 +76,7 @@ namespace ALSAFEN
                     InGameLabel = "Rouge '__'";
                 }
             }
-            if (transform.gameObject.transform.name == "Foods")
+            if (transform.name == "Foods")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -90,7 +90,7 @@ namespace ALSAFEN
                 }
             }
 
-            if (transform.gameObject.transform.name == "Home")
+            if (transform.name == "Home")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -103,7 +103,7 @@ namespace ALSAFEN
                     InGameLabel = "Accueil";
                 }
             }
-            if (transform.gameObject.transform.name == "Exercise")
+            if (transform.name == "Exercise")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -116,7 +116,7 @@ namespace ALSAFEN
                     InGameLabel = "Exercice";
                 }
             }
-            if (transform.gameObject.transform.name == "Beach")
+            if (transform.name == "Beach")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {
@@ -129,7 +129,7 @@ namespace ALSAFEN
                     InGameLabel = "Plage";
                 }
             }
-            if (transform.gameObject.transform.name == "Water")
+            if (transform.name == "Water")
             {
                 if (PlayerPrefs.GetInt("LannguageSelected") == 1)
                 {

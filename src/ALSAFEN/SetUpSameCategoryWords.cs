@@ -34,12 +34,12 @@ namespace ALSAFEN
     /// </summary>
     internal class WordsDataInfo
     {
-        public WordsDataInfo(string EnglishWordToFind)
+        public WordsDataInfo(string wordToFind)
         {
-            EnglishWord_ToFind = EnglishWordToFind;
+            WordToFind = wordToFind;
         }
 
-        public string EnglishWord_ToFind { get; set; }
+        public string WordToFind { get; set; }
     }
 
     public class SetUpSameCategoryWords : MonoBehaviour
@@ -80,7 +80,6 @@ namespace ALSAFEN
             {
                 Instance = this;
             }
-            else { }
         }
 
         /// <summary>
@@ -326,9 +325,7 @@ namespace ALSAFEN
         /// </summary>
         private int CountCharsOfTheString(string content)
         {
-            content = content.Replace(" ", String.Empty);
-            int charsCount = content.Length;
-            return charsCount;
+            return content.Replace(" ", String.Empty).Length;
         }
 
         /// <summary>

@@ -3,23 +3,23 @@ using UnityEngine;
 namespace ALSAFEN
 {
     /// <summary>
-    /// A word and its length; despite the names, LoadDataFromJson fills it with Spanish words.
+    /// A word and its length, as LoadDataFromJson reads them from the word file.
     /// </summary>
     public class WordsInfo
     {
 
-        public WordsInfo(string _FrenchWordToTranslate, int _FrenchWordLength)
+        public WordsInfo(string _Word, int _WordLength)
         {
-            FrenchWord_ToTranslate = _FrenchWordToTranslate;
-            FrenchWord_Length = _FrenchWordLength;
+            Word = _Word;
+            WordLength = _WordLength;
         }
 
-        public string FrenchWord_ToTranslate   
+        public string Word
         {
             get; set;
         }
 
-        public int FrenchWord_Length
+        public int WordLength
         {
             get; set;
         }
