@@ -27,7 +27,7 @@ namespace ALSAFEN
         /// Fetches the renderers lazily; the letter renderer is the second SpriteRenderer found,
         /// the first being this object's own block.
         /// </summary>
-        private void SpriteIsNull()
+        private void FindSpritesIfMissing()
         {
             if (letterSprite == null)
             {
@@ -42,7 +42,7 @@ namespace ALSAFEN
 
         public void SetLetterSprite(Sprite sprite)
         {
-            SpriteIsNull();
+            FindSpritesIfMissing();
             letterSprite.sprite = sprite;
         }
 
@@ -59,7 +59,7 @@ namespace ALSAFEN
         {
             if (!IsHint)
             {
-                SpriteIsNull();
+                FindSpritesIfMissing();
                 letterBlockSprite.enabled = false;
                 letterSprite.enabled = false;
             }

@@ -48,12 +48,11 @@ namespace ALSAFEN
         public Sprite sprite;
 
         /// <summary>
-        /// Returns the enum name, so LETTER.Q gives "Q". The setter does nothing.
+        /// Returns the enum name, so LETTER.Q gives "Q".
         /// </summary>
         public string Alphabet
         {
             get { return alphabet + string.Empty; }
-            private set { }
         }
     }
 
